@@ -163,7 +163,7 @@ namespace EntityFwkApi.DataRepository
 			//================================================================
 			
 			
-			if (sortByExpression == "ProductId")
+			if (sortByExpression == "ProductID")
 			{
 				// This overload does not exclude products with no category or in "Miscellaneous",
 				// unlike the BySupplierID, ByCategoryID and DynamicWhere pagers. Its pages
@@ -175,7 +175,7 @@ namespace EntityFwkApi.DataRepository
 			}
 			// Sort keys are matched case-sensitively; the " DESC" suffix must be upper case and
 			// preceded by one space.
-			if (sortByExpression == "ProductId DESC")
+			if (sortByExpression == "ProductID DESC")
 			{
 				return await Context.Products.Where(
 					 prod => true  
@@ -201,7 +201,7 @@ namespace EntityFwkApi.DataRepository
 			}
 			// SupplierId can hold many products with the same value, so row order inside one
 			// supplier is not fixed and paging across that group can repeat or skip rows.
-			if (sortByExpression == "SupplierId")
+			if (sortByExpression == "SupplierID")
 			{
 				return await Context.Products.Where(
 					 prod => true  
@@ -209,7 +209,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Same lack of a tiebreak as the ascending SupplierId branch.
-			if (sortByExpression == "SupplierId DESC")
+			if (sortByExpression == "SupplierID DESC")
 			{
 				return await Context.Products.Where(
 					 prod => true  
@@ -218,7 +218,7 @@ namespace EntityFwkApi.DataRepository
 			}
 			// Many products share a CategoryId, so row order within one category is not fixed
 			// between requests.
-			if (sortByExpression == "CategoryId")
+			if (sortByExpression == "CategoryID")
 			{
 				return await Context.Products.Where(
 					 prod => true  
@@ -226,7 +226,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Descending CategoryId order, with no secondary key.
-			if (sortByExpression == "CategoryId DESC")
+			if (sortByExpression == "CategoryID DESC")
 			{
 				return await Context.Products.Where(
 					 prod => true  
@@ -356,7 +356,7 @@ namespace EntityFwkApi.DataRepository
 			//================================================================
 			
 			
-			if (sortByExpression == "ProductId")
+			if (sortByExpression == "ProductID")
 			{
 				// Every branch of this method repeats the same predicate as
 				// GetRecordCountBySupplierIDAsync; change them together so the pages match the
@@ -369,7 +369,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Same predicate as the ProductId branch; only the direction changes.
-			if (sortByExpression == "ProductId DESC")
+			if (sortByExpression == "ProductID DESC")
 			{
 				return await Context.Products.Where(
 					prod => (prod.SupplierId == supplierID || supplierID == null) 
@@ -397,7 +397,7 @@ namespace EntityFwkApi.DataRepository
 			}
 			// When supplierID is given, every row has the same SupplierId, so this ordering gives
 			// no useful order and the database decides it.
-			if (sortByExpression == "SupplierId")
+			if (sortByExpression == "SupplierID")
 			{
 				return await Context.Products.Where(
 					prod => (prod.SupplierId == supplierID || supplierID == null) 
@@ -406,7 +406,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// As above, a fixed supplierID makes this sort key constant across all matching rows.
-			if (sortByExpression == "SupplierId DESC")
+			if (sortByExpression == "SupplierID DESC")
 			{
 				return await Context.Products.Where(
 					prod => (prod.SupplierId == supplierID || supplierID == null) 
@@ -415,7 +415,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Many products share a CategoryId, so order within a category is not fixed.
-			if (sortByExpression == "CategoryId")
+			if (sortByExpression == "CategoryID")
 			{
 				return await Context.Products.Where(
 					prod => (prod.SupplierId == supplierID || supplierID == null) 
@@ -424,7 +424,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Descending CategoryId order, with no secondary key.
-			if (sortByExpression == "CategoryId DESC")
+			if (sortByExpression == "CategoryID DESC")
 			{
 				return await Context.Products.Where(
 					prod => (prod.SupplierId == supplierID || supplierID == null) 
@@ -565,7 +565,7 @@ namespace EntityFwkApi.DataRepository
 			//================================================================
 			
 			
-			if (sortByExpression == "ProductId")
+			if (sortByExpression == "ProductID")
 			{
 				// Every branch repeats the predicate of GetRecordCountByCategoryIDAsync. A
 				// categoryID that names "Miscellaneous" returns an empty list from every branch.
@@ -576,7 +576,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Same predicate as the ProductId branch; only the direction changes.
-			if (sortByExpression == "ProductId DESC")
+			if (sortByExpression == "ProductID DESC")
 			{
 				return await Context.Products.Where(
 					prod => (prod.CategoryId == categoryID || categoryID == null) 
@@ -603,7 +603,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Suppliers repeat within a category, so order inside one supplier is not fixed.
-			if (sortByExpression == "SupplierId")
+			if (sortByExpression == "SupplierID")
 			{
 				return await Context.Products.Where(
 					prod => (prod.CategoryId == categoryID || categoryID == null) 
@@ -612,7 +612,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Descending SupplierId order, with no secondary key.
-			if (sortByExpression == "SupplierId DESC")
+			if (sortByExpression == "SupplierID DESC")
 			{
 				return await Context.Products.Where(
 					prod => (prod.CategoryId == categoryID || categoryID == null) 
@@ -622,7 +622,7 @@ namespace EntityFwkApi.DataRepository
 			}
 			// When categoryID is given, every row shares this value, so the database decides the
 			// order.
-			if (sortByExpression == "CategoryId")
+			if (sortByExpression == "CategoryID")
 			{
 				return await Context.Products.Where(
 					prod => (prod.CategoryId == categoryID || categoryID == null) 
@@ -631,7 +631,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// As above, a fixed categoryID makes this sort key constant across all matching rows.
-			if (sortByExpression == "CategoryId DESC")
+			if (sortByExpression == "CategoryID DESC")
 			{
 				return await Context.Products.Where(
 					prod => (prod.CategoryId == categoryID || categoryID == null) 
@@ -772,7 +772,7 @@ namespace EntityFwkApi.DataRepository
 			//================================================================
 			
 			
-			if (sortByExpression == "ProductId")
+			if (sortByExpression == "ProductID")
 			{
 				// This predicate must stay identical in all seventeen branches and in
 				// GetRecordCountDynamicWhereAsync. Each null argument turns its filter off; text
@@ -794,7 +794,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Same predicate as the ProductId branch, in descending order.
-			if (sortByExpression == "ProductId DESC")
+			if (sortByExpression == "ProductID DESC")
 			{
 				return await Context.Products.Where(
 					prod => (prod.ProductId == productID || productID == null) 
@@ -848,7 +848,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// A supplied supplierID makes this key constant across the result.
-			if (sortByExpression == "SupplierId")
+			if (sortByExpression == "SupplierID")
 			{
 				return await Context.Products.Where(
 					prod => (prod.ProductId == productID || productID == null) 
@@ -866,7 +866,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Descending SupplierId order, with no secondary key.
-			if (sortByExpression == "SupplierId DESC")
+			if (sortByExpression == "SupplierID DESC")
 			{
 				return await Context.Products.Where(
 					prod => (prod.ProductId == productID || productID == null) 
@@ -884,7 +884,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// A supplied categoryID makes this key constant across the result.
-			if (sortByExpression == "CategoryId")
+			if (sortByExpression == "CategoryID")
 			{
 				return await Context.Products.Where(
 					prod => (prod.ProductId == productID || productID == null) 
@@ -902,7 +902,7 @@ namespace EntityFwkApi.DataRepository
 				.Skip(startRowIndex).Take(rows).ToListAsync();
 			}
 			// Descending CategoryId order, with no secondary key.
-			if (sortByExpression == "CategoryId DESC")
+			if (sortByExpression == "CategoryID DESC")
 			{
 				return await Context.Products.Where(
 					prod => (prod.ProductId == productID || productID == null) 
@@ -1287,12 +1287,12 @@ namespace EntityFwkApi.DataRepository
 			
 			// Copies the caller's ProductId. Whether the store keeps it or generates its own
 			// depends on the model configuration, which this method does not set.
-			entityRequest.ProductId = objProduct.ProductId;
+			entityRequest.ProductId = objProduct.ProductID;
 			entityRequest.ProductName = objProduct.ProductName;
-			entityRequest.SupplierId = objProduct.SupplierId;
+			entityRequest.SupplierId = objProduct.SupplierID;
 			// CategoryId may be null here. Such a product is stored but never appears in the
 			// filtered listings or counts.
-			entityRequest.CategoryId = objProduct.CategoryId;
+			entityRequest.CategoryId = objProduct.CategoryID;
 			entityRequest.QuantityPerUnit = objProduct.QuantityPerUnit;
 			entityRequest.UnitPrice = objProduct.UnitPrice;
 			entityRequest.UnitsInStock = objProduct.UnitsInStock;
@@ -1327,7 +1327,7 @@ namespace EntityFwkApi.DataRepository
 			// Check for Deprecated Concurrency
 			//================================================================
 			var entityExisting = await Context.Products.AsNoTracking().Where(
-				 prod => ( prod.ProductId == objProduct.ProductId)  
+				 prod => ( prod.ProductId == objProduct.ProductID)  
 				).FirstOrDefaultAsync();
 			// The check is read with AsNoTracking, so the context keeps no tracked copy that would
 			// clash with the detached entity passed to Update below.
@@ -1347,10 +1347,10 @@ namespace EntityFwkApi.DataRepository
 			
 			// Every column is overwritten from the model, so a field the caller leaves unset is
 			// written as its default value, not kept.
-			entityRequest.ProductId = objProduct.ProductId;
+			entityRequest.ProductId = objProduct.ProductID;
 			entityRequest.ProductName = objProduct.ProductName;
-			entityRequest.SupplierId = objProduct.SupplierId;
-			entityRequest.CategoryId = objProduct.CategoryId;
+			entityRequest.SupplierId = objProduct.SupplierID;
+			entityRequest.CategoryId = objProduct.CategoryID;
 			entityRequest.QuantityPerUnit = objProduct.QuantityPerUnit;
 			entityRequest.UnitPrice = objProduct.UnitPrice;
 			entityRequest.UnitsInStock = objProduct.UnitsInStock;

@@ -264,10 +264,10 @@ public class ProductBusinessLayer : IProductBusinessLayer
         if (efProduct != null)
         {
             objProduct = new Models.Product();
-            objProduct.ProductID = efProduct.ProductID;
+            objProduct.ProductID = efProduct.ProductId;
             objProduct.ProductName = efProduct.ProductName;
-            objProduct.SupplierID = efProduct.SupplierID;
-            objProduct.CategoryID = efProduct.CategoryID;
+            objProduct.SupplierID = efProduct.SupplierId;
+            objProduct.CategoryID = efProduct.CategoryId;
             objProduct.QuantityPerUnit = efProduct.QuantityPerUnit;
             objProduct.UnitPrice = efProduct.UnitPrice;
             objProduct.UnitsInStock = efProduct.UnitsInStock;

@@ -1,7 +1,7 @@
 namespace EntityFwkApi.EF;
 
 /// <summary>
-/// Entity for a product row; SupplierID and CategoryID are nullable, so a product may belong to no
+/// Entity for a product row; SupplierId and CategoryId are nullable, so a product may belong to no
 /// supplier or category.
 /// </summary>
 internal class Product
@@ -10,13 +10,13 @@ internal class Product
     {
     }
 
-    internal int ProductID { get; set; }
+    internal int ProductId { get; set; }
 
     internal string ProductName { get; set; }
 
-    internal int? SupplierID { get; set; }
+    internal int? SupplierId { get; set; }
 
-    internal int? CategoryID { get; set; }
+    internal int? CategoryId { get; set; }
 
     internal string QuantityPerUnit { get; set; }
 
