@@ -1,0 +1,8 @@
+namespace EntityFwkApi.Domain;
+
+public enum MessageLevelType
+{
+    Info,
+    Warning,
+    Confirm
+}
