@@ -18,7 +18,7 @@ namespace EntityFwk.Controllers
     /// </summary>
     public partial class ProductController
     {
-        private const int ListForeachPageSize = 10;
+        public const int ListForeachPageSize = 10;
 
         private async Task<ProductViewModel> BuildViewModel(string action, string entity, string urlReferrer, int? id, CrudOperation operation)
         {
