@@ -53,13 +53,14 @@ public class ProductListPagesTests
     }
 
     [Fact]
-    public async Task ListCrudSave_WritesEachRowAndReportsTheOneThatFails()
+    public async Task ListCrudSave_WritesEachRowAndReportsTheRowsThatFail()
     {
         var prefix = $"Saved-{Guid.NewGuid():N}";
         var id = await _browser.AddProduct(prefix + "-old");
         var rows = new object[]
         {
             new { ProductID = 99999, ProductName = prefix + "-missing", CategoryID = 1 },
+            new { ProductID = 0, ProductName = (string)null, CategoryID = 1 },
             new { ProductID = 0, ProductName = prefix + "-new", SupplierID = 1, CategoryID = 1 },
             new { ProductID = id, ProductName = prefix + "-edited", SupplierID = 2, CategoryID = 1 }
         };

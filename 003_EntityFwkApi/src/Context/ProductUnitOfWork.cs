@@ -1,5 +1,6 @@
 using EntityFwkApi.BusinessLayer;
-using EntityFwkApi.Models;
+using EntityFwkApi.EF;
+using Product = EntityFwkApi.Models.Product;
 
 namespace EntityFwkApi.Context;
 
@@ -10,11 +11,13 @@ namespace EntityFwkApi.Context;
 public class ProductUnitOfWork
 {
     private readonly IProductBusinessLayer _productBusinessLayer;
+    private readonly NorthwindOriginalContext _productContext;
     private readonly List<Func<Task>> _changes = new();
 
-    internal ProductUnitOfWork(IProductBusinessLayer productBusinessLayer)
+    internal ProductUnitOfWork(IProductBusinessLayer productBusinessLayer, NorthwindOriginalContext productContext)
     {
         _productBusinessLayer = productBusinessLayer;
+        _productContext = productContext;
     }
 
     /// <summary>
@@ -63,6 +66,9 @@ public class ProductUnitOfWork
             catch (Exception exception)
             {
                 Errors.Add(exception.Message);
+                // A row the database refused stays pending in the context; drop it so that the
+                // next row's save doesn't carry it.
+                _productContext.ChangeTracker.Clear();
             }
         }
     }

@@ -15,8 +15,9 @@ public class UnitOfWork
     {
         CategoryBusinessLayer = new CategoryBusinessLayer(new CategoryRepository(UnitOfWorkBuilder.CreateContext(QueryTrackingBehavior.TrackAll)));
         SupplierBusinessLayer = new SupplierBusinessLayer(new SupplierRepository(UnitOfWorkBuilder.CreateContext(QueryTrackingBehavior.TrackAll)));
-        ProductBusinessLayer = new ProductBusinessLayer(new ProductRepository(UnitOfWorkBuilder.CreateContext(QueryTrackingBehavior.NoTracking)), SupplierBusinessLayer, CategoryBusinessLayer);
-        Products = new ProductUnitOfWork(ProductBusinessLayer);
+        var productContext = UnitOfWorkBuilder.CreateContext(QueryTrackingBehavior.NoTracking);
+        ProductBusinessLayer = new ProductBusinessLayer(new ProductRepository(productContext), SupplierBusinessLayer, CategoryBusinessLayer);
+        Products = new ProductUnitOfWork(ProductBusinessLayer, productContext);
     }
 
     public ICategoryBusinessLayer CategoryBusinessLayer { get; }
