@@ -45,7 +45,8 @@ namespace EntityFwk.Controllers
 
             if (action == "ListForeach")
             {
-                var page = int.TryParse(Request.Query["page"], out var number) && number > 0 ? number : 1;
+                int page = int.TryParse(Request.Query["page"], out var number) && number > 0 ? number : 1;
+                ViewBag.PageNumber = page;
                 viewModel.Products = await GetList(null, null, null, null, null, null, null, null, null, null, ViewBag.SortField, ViewBag.SortDirection, ListForeachPageSize, ListForeachPageSize * (page - 1), null);
             }
 

@@ -70,7 +70,7 @@
             th.addEventListener('click', function () { sortBy(column); });
             headRow.appendChild(th);
         });
-        if (variant === 'crud' || variant === 'inline') headRow.appendChild(element('th'));
+        if (isEditable) headRow.appendChild(element('th'));
         head.appendChild(headRow);
         table.appendChild(head);
         table.appendChild(body);
