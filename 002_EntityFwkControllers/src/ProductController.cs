@@ -124,6 +124,7 @@ namespace EntityFwk.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<IActionResult> ListCrud(string inputSubmit, string serializedData)
         {
             ViewBag.ContainerCssClass = "containerFull";
@@ -325,12 +326,14 @@ namespace EntityFwk.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<IActionResult> Delete(int id)
         {
             return await DeleteMultiple(id.ToString());
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteMultiple(string ids)
         {
             var isToContinue = true;

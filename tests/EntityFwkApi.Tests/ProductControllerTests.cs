@@ -124,10 +124,10 @@ public class ProductControllerTests
         var first = await _browser.AddProduct(prefix + "-1");
         var second = await _browser.AddProduct(prefix + "-2");
 
-        await _browser.PostAsync("/Product/DeleteMultiple", new FormUrlEncodedContent(new Dictionary<string, string> { ["ids"] = $"{first};x" }));
+        await _browser.PostForm("/Product/ListMultipleDelete", new() { ["ids"] = $"{first};x" }, "/Product/DeleteMultiple");
         Assert.Equal(2, (await _browser.ByName(prefix)).Length);
 
-        var response = await _browser.PostAsync("/Product/DeleteMultiple", new FormUrlEncodedContent(new Dictionary<string, string> { ["ids"] = $"{first};{second}" }));
+        var response = await _browser.PostForm("/Product/ListMultipleDelete", new() { ["ids"] = $"{first};{second}" }, "/Product/DeleteMultiple");
         Assert.Contains("\"success\":true", await response.Content.ReadAsStringAsync());
         Assert.Empty(await _browser.ByName(prefix));
     }
@@ -138,10 +138,25 @@ public class ProductControllerTests
         var name = Name("Gone");
         var id = await _browser.AddProduct(name);
 
-        var response = await _browser.PostAsync($"/Product/Delete/{id}", null);
+        var response = await _browser.PostForm("/Product/ListCrud", new(), $"/Product/Delete/{id}");
 
         Assert.Equal("/Product/ListCrud", response.Headers.Location.OriginalString);
         Assert.Empty(await _browser.ByName(name));
+    }
+
+    [Fact]
+    public async Task DeletePosts_WithoutTheAntiforgeryToken_AreRefusedAndDeleteNothing()
+    {
+        var name = Name("Kept");
+        var id = (await _browser.AddProduct(name)).ToString();
+
+        foreach (var (url, fields) in new[] { ($"/Product/Delete/{id}", new Dictionary<string, string>()), ("/Product/DeleteMultiple", new() { ["ids"] = id }), ("/Product/ListCrud", new() { ["inputSubmit"] = "Submit", ["serializedData"] = id }) })
+        {
+            var response = await _browser.PostAsync(url, new FormUrlEncodedContent(fields));
+            Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+        }
+
+        Assert.Single(await _browser.ByName(name));
     }
 
     [Fact]
@@ -151,7 +166,7 @@ public class ProductControllerTests
         var first = await _browser.AddProduct(prefix + "-1");
         var second = await _browser.AddProduct(prefix + "-2");
 
-        await _browser.PostAsync("/Product/ListCrud", new FormUrlEncodedContent(new Dictionary<string, string> { ["inputSubmit"] = "Submit", ["serializedData"] = $"{first};{second}" }));
+        await _browser.PostForm("/Product/ListCrud", new() { ["inputSubmit"] = "Submit", ["serializedData"] = $"{first};{second}" });
 
         Assert.Empty(await _browser.ByName(prefix));
     }

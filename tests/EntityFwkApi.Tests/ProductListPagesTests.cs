@@ -65,7 +65,7 @@ public class ProductListPagesTests
             new { ProductID = id, ProductName = prefix + "-edited", SupplierID = 2, CategoryID = 1 }
         };
 
-        var response = await _browser.PostAsync("/Product/ListCrud", new FormUrlEncodedContent(new Dictionary<string, string> { ["serializedData"] = JsonConvert.SerializeObject(rows) }));
+        var response = await _browser.PostForm("/Product/ListCrud", new() { ["serializedData"] = JsonConvert.SerializeObject(rows) });
 
         Assert.Contains("Some errors occurred", await response.Content.ReadAsStringAsync());
         Assert.Equal(new[] { prefix + "-edited", prefix + "-new" }, (await _browser.ByName(prefix)).Select(r => r.GetProperty("productName").GetString()));

@@ -27,10 +27,16 @@
         return a < b ? -1 : 1;
     }
 
+    // The form values with the antiforgery token that _ProductGrid writes on the page.
+    function withToken(values) {
+        var token = document.querySelector('input[name="__RequestVerificationToken"]');
+        return Object.assign({ __RequestVerificationToken: token.value }, values);
+    }
+
     // Posts form values and goes where the answer points: the url of a JSON answer, else the page
     // that the redirect ended on.
     function postAndFollow(url, values) {
-        return fetch(url, { method: 'POST', body: new URLSearchParams(values) }).then(function (response) {
+        return fetch(url, { method: 'POST', body: new URLSearchParams(withToken(values)) }).then(function (response) {
             var isJson = (response.headers.get('Content-Type') || '').indexOf('application/json') >= 0;
             return isJson ? response.json().then(function (answer) { window.location = answer.url; }) : (window.location = response.url);
         });
@@ -38,6 +44,7 @@
 
     function submitForm(url, values) {
         var form = element('form', null, { method: 'post', action: url });
+        values = withToken(values);
         Object.keys(values).forEach(function (name) {
             form.appendChild(element('input', null, { type: 'hidden', name: name, value: values[name] }));
         });
