@@ -521,6 +521,8 @@ namespace EntityFwkApi.BusinessLayer
                     "ProductID DESC" => queryJoinSkipTake.OrderByDescending(tbl => tbl.ProductID),
                     "ProductName" => queryJoinSkipTake.OrderBy(tbl => tbl.ProductName),
                     "ProductName DESC" => queryJoinSkipTake.OrderByDescending(tbl => tbl.ProductName),
+                    "SupplierID" => queryJoinSkipTake.OrderBy(tbl => tbl.SupplierID),
+                    "SupplierID DESC" => queryJoinSkipTake.OrderByDescending(tbl => tbl.SupplierID),
                     "CategoryID" => queryJoinSkipTake.OrderBy(tbl => tbl.CategoryID),
                     "CategoryID DESC" => queryJoinSkipTake.OrderByDescending(tbl => tbl.CategoryID),
                     "QuantityPerUnit" => queryJoinSkipTake.OrderBy(tbl => tbl.QuantityPerUnit),

@@ -419,7 +419,8 @@ namespace EntityFwkApi.BusinessLayer
 		}
 
 		/// <summary>
-		/// Deletes one at a time in list order; keys that are not found are skipped.
+		/// Deletes one at a time in list order; keys that are not found, and suppliers that still have
+		/// products, are skipped.
 		/// </summary>
 		public async Task DeleteMultipleAsync(List<int> supplierIDList)
 		{
@@ -429,9 +430,9 @@ namespace EntityFwkApi.BusinessLayer
 				Supplier objSupplier = await SelectByPrimaryKeyAsync(supplierID);
 				if (objSupplier != null)
 				{
-					// The first supplier that still has products stops the whole loop, so later
-					// keys in the list are not deleted while earlier ones stay deleted.
-					if (objSupplier.TblProducts.Any(o => o.SupplierID == supplierID)) { return; } // Foreign Key Constraint Check from Product table
+					// A supplier that still has products is skipped, so the later keys in the list
+					// are still deleted.
+					if (objSupplier.TblProducts.Any(o => o.SupplierID == supplierID)) { continue; } // Foreign Key Constraint Check from Product table
 
 					await DeleteAsync(supplierID);
 
