@@ -31,6 +31,7 @@ public class CategoryBusinessLayerTests : NorthwindDatabase
     {
         Assert.Equal(8, (await Categories.SelectAllAsync()).Count);
         Assert.Equal(new[] { "Seafood", "Produce" }, Names(await Categories.SelectAllAsync("CategoryName desc")).Take(2));
+        Assert.Equal(Enumerable.Range(1, 8), (await Categories.SelectAllAsync(null)).Select(c => c.CategoryID));
         Assert.Equal(new[] { "Beverages" }, Names(await Categories.SelectAllDynamicWhereAsync(null, "ev")));
         Assert.Equal(new[] { "Seafood", "Meat/Poultry", "Grains/Cereals" }, Names(await Categories.SelectAllDynamicWhereAsync(null, "ea", "CategoryName desc")));
         Assert.Equal(new[] { "Dairy Products", "Grains/Cereals" }, Names(await Categories.SelectSkipAndTakeAsync(2, 3, "CategoryName")));

@@ -56,6 +56,7 @@ public class ProductBusinessLayerTests : NorthwindDatabase
 
         Assert.Equal(5, (await Products.SelectAllAsync()).Count);
         Assert.Equal(new[] { "Aniseed Syrup", "Chai", "Chang", "Loose", "Odds" }, Names(await Products.SelectAllAsync("ProductName")));
+        Assert.Equal(new[] { "Chai", "Chang", "Aniseed Syrup", "Odds", "Loose" }, Names(await Products.SelectAllAsync(null)));
         Assert.Equal(new[] { "Chai", "Chang" }, Names(await Products.SelectAllDynamicWhereAsync(null, "Ch", null, null, null, null, null, null, null, null)));
         Assert.Equal(new[] { "Chang", "Chai" }, Names(await Products.SelectAllDynamicWhereAsync(null, "Ch", null, null, null, null, null, null, null, null, "ProductName desc")));
         Assert.Equal(new[] { "Chai", "Aniseed Syrup" }, Names(await Products.SelectSkipAndTakeAsync(2, 1, "UnitPrice DESC")));

@@ -34,6 +34,8 @@ public class SupplierBusinessLayerTests : NorthwindDatabase
     {
         Assert.Equal(4, (await Suppliers.SelectAllAsync()).Count);
         Assert.Equal("Tokyo Traders", (await Suppliers.SelectAllAsync("CompanyName desc"))[0].CompanyName);
+        Assert.Equal(new[] { 1, 2, 3, 4 }, (await Suppliers.SelectAllAsync(null)).Select(s => s.SupplierID));
+        Assert.Equal(new[] { 2, 3 }, (await Suppliers.SelectAllDynamicWhereAsync(null, null, null, null, null, null, null, null, "USA", null, null, null)).Select(s => s.SupplierID));
         Assert.Equal(new[] { "New Orleans Cajun Delights", "Grandma Kelly's Homestead" }, Names(await Suppliers.SelectAllDynamicWhereAsync(null, null, null, null, null, null, null, null, "USA", null, null)));
         Assert.Equal(new[] { "Grandma Kelly's Homestead", "New Orleans Cajun Delights" }, Names(await Suppliers.SelectAllDynamicWhereAsync(null, null, null, null, null, null, null, null, "USA", null, null, "CompanyName")));
         Assert.Equal(new[] { "New Orleans Cajun Delights", "Tokyo Traders" }, Names(await Suppliers.SelectSkipAndTakeAsync(2, 2, "CompanyName")));

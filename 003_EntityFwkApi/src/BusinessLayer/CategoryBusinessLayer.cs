@@ -70,7 +70,7 @@ public class CategoryBusinessLayer : ICategoryBusinessLayer
     {
         var efCategoryCol = await _categoryRepository.SelectAllAsync();
         var objCategoriesList = ConvertListEFtoBusLayr(efCategoryCol);
-        return await SortByExpressionAsync(objCategoriesList, sortByExpression);
+        return await SortByExpressionAsync(objCategoriesList, GetSortExpression(sortByExpression));
     }
 
     public async Task<List<Category>> SelectAllDynamicWhereAsync(int? categoryID, string? categoryName)
@@ -84,7 +84,7 @@ public class CategoryBusinessLayer : ICategoryBusinessLayer
     {
         var efCategoryCol = await _categoryRepository.SelectAllDynamicWhereAsync(categoryID, categoryName);
         var objCategoriesList = ConvertListEFtoBusLayr(efCategoryCol);
-        return await SortByExpressionAsync(objCategoriesList, sortByExpression);
+        return await SortByExpressionAsync(objCategoriesList, GetSortExpression(sortByExpression));
     }
 
     public async Task<List<Category>> SelectCategoryDropDownListDataAsync()
@@ -101,15 +101,12 @@ public class CategoryBusinessLayer : ICategoryBusinessLayer
     /// </summary>
     public async Task<List<Category>> SortByExpressionAsync(List<Category> objCategoriesList, string sortExpression)
     {
-        // The check is case-insensitive, but only " DESC" and " desc" are removed below. A
-        // mixed-case suffix such as " Desc" is left on, so the column name matches no case and the
-        // list is simply reversed.
+        // The check and the removal of the suffix are both case-insensitive, so " Desc" counts too.
         var isSortDescending = sortExpression.ToLower().Contains(" desc");
 
         if (isSortDescending)
         {
-            sortExpression = sortExpression.Replace(" DESC", "");
-            sortExpression = sortExpression.Replace(" desc", "");
+            sortExpression = sortExpression.Replace(" desc", "", StringComparison.OrdinalIgnoreCase);
         }
         else
         {

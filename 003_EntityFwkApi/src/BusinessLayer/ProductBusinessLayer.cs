@@ -98,7 +98,7 @@ public class ProductBusinessLayer : IProductBusinessLayer
     {
         var efProductCol = await _productRepository.SelectAllAsync();
         var objProductsList = await ConvertListEFtoBusLayrAsync(efProductCol);
-        return await SortByExpressionAsync(objProductsList, sortByExpression);
+        return await SortByExpressionAsync(objProductsList, GetSortExpression(sortByExpression));
     }
 
     public async Task<List<Product>> SelectAllDynamicWhereAsync(int? productID, string? productName, int? supplierID, int? categoryID, string? quantityPerUnit, decimal? unitPrice, short? unitsInStock, short? unitsOnOrder, short? reorderLevel, bool? discontinued)
@@ -112,7 +112,7 @@ public class ProductBusinessLayer : IProductBusinessLayer
     {
         var efProductCol = await _productRepository.SelectAllDynamicWhereAsync(productID, productName, supplierID, categoryID, quantityPerUnit, unitPrice, unitsInStock, unitsOnOrder, reorderLevel, discontinued);
         var objProductsList = await ConvertListEFtoBusLayrAsync(efProductCol);
-        return await SortByExpressionAsync(objProductsList, sortByExpression);
+        return await SortByExpressionAsync(objProductsList, GetSortExpression(sortByExpression));
     }
 
     public async Task<List<Product>> SelectProductDropDownListDataAsync()
@@ -133,8 +133,7 @@ public class ProductBusinessLayer : IProductBusinessLayer
 
         if (isSortDescending)
         {
-            sortExpression = sortExpression.Replace(" DESC", "");
-            sortExpression = sortExpression.Replace(" desc", "");
+            sortExpression = sortExpression.Replace(" desc", "", StringComparison.OrdinalIgnoreCase);
         }
         else
         {

@@ -106,7 +106,7 @@ namespace EntityFwkApi.BusinessLayer
 
             List<Supplier> objSuppliersList = ConvertListEFtoBusLayr(efSupplierCol);
 
-            return await SortByExpressionAsync(objSuppliersList, sortByExpression);
+            return await SortByExpressionAsync(objSuppliersList, GetSortExpression(sortByExpression));
         }
 
         public async Task<List<Supplier>> SelectAllDynamicWhereAsync(int? supplierID, string companyName, string contactName, string contactTitle, string address, string city, string region1, string postalCode, string country, string phone, string fax)
@@ -128,7 +128,7 @@ namespace EntityFwkApi.BusinessLayer
 
             List<Supplier> objSuppliersList = ConvertListEFtoBusLayr(efSupplierCol);
 
-            return await SortByExpressionAsync(objSuppliersList, sortByExpression);
+            return await SortByExpressionAsync(objSuppliersList, GetSortExpression(sortByExpression));
         }
 
         public async Task<List<Supplier>> SelectSupplierDropDownListDataAsync()
@@ -153,11 +153,8 @@ namespace EntityFwkApi.BusinessLayer
 
             if (isSortDescending)
             {
-                // Only the all-upper and all-lower suffixes are stripped. A mixed case such as "
-                // Desc" is detected as descending but left in place, so the field name will not
-                // match any case below.
-                sortExpression = sortExpression.Replace(" DESC", "");
-                sortExpression = sortExpression.Replace(" desc", "");
+                // The suffix is stripped in any case, so " Desc" leaves the field name too.
+                sortExpression = sortExpression.Replace(" desc", "", StringComparison.OrdinalIgnoreCase);
             }
             else
             {
