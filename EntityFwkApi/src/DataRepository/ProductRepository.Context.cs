@@ -3,8 +3,7 @@ using EntityFwkApi.EF;
 namespace EntityFwkApi.DataRepository;
 
 /// <summary>
-/// The part of ProductRepository that holds its context; the queries are in
-/// 001_EntityFwkApi/src/DataRepository/ProductRepository.cs.
+/// The part of ProductRepository that holds its context; the queries are in ProductRepository.cs.
 /// </summary>
 public partial class ProductRepository
 {
