@@ -28,7 +28,7 @@ public class ProductBusinessLayer : IProductBusinessLayer
     public async Task<Models.Product> SelectByPrimaryKeyAsync(int productID)
     {
         var efProduct = await _productRepository.SelectByPrimaryKeyAsync(productID);
-        Models.Product objProduct = await ConvertEFtoBusLayrAsync(efProduct); ;
+        Models.Product objProduct = await ConvertEFtoBusLayrAsync(efProduct);
         return objProduct;
     }
 

@@ -70,17 +70,15 @@ namespace EntityFwk.Controllers
             {
                 var isForListInlineOrListCrud = Request.IsFromListInlineOrListCrud();
                 var product = viewModel.ToDomain();
-                var isOk = false;
                 var unitOfWork = EntityFwkApi.Context.UnitOfWorkBuilder.Start();
 
-                if (isOk = await unitOfWork.Products.IsFound(product.ProductID))
+                if (await unitOfWork.Products.IsFound(product.ProductID))
                 {
                     await unitOfWork.Products.Update(product);
                     return RedirectViewModel(unitOfWork, viewModel, EntityFwkApi.Domain.CrudOperation.Update, isForListInlineOrListCrud);
                 }
 
-                if (!isOk)
-                    TempData["Message"] = new Message { Description = EntityFwkApi.Helpers.GlobalizationHelper.GetGlobalResourceValue("RecordNotFound"), MessageLevel = MessageLevelType.Warning, ShowAnimated = false };
+                TempData["Message"] = new Message { Description = EntityFwkApi.Helpers.GlobalizationHelper.GetGlobalResourceValue("RecordNotFound"), MessageLevel = MessageLevelType.Warning, ShowAnimated = false };
 
                 string returnUrlValue = ViewBag.ReturnUrl;
 
@@ -132,12 +130,11 @@ namespace EntityFwk.Controllers
             ViewBag.ErrorMessage = null;
 
             var unitOfWork = EntityFwkApi.Context.UnitOfWorkBuilder.Start();
-            bool isDeleteMultiple;
 
-            if (isDeleteMultiple = inputSubmit == "Submit" && !string.IsNullOrWhiteSpace(serializedData))
+            if (inputSubmit == "Submit" && !string.IsNullOrWhiteSpace(serializedData))
                 return await DeleteMultiple(serializedData);
 
-            if (!isDeleteMultiple && ModelState.IsValid)
+            if (ModelState.IsValid)
                 await unitOfWork.Products.Save(JsonConvert.DeserializeObject<List<Product>>(serializedData));
 
             if (unitOfWork.Products.Errors.Any())
@@ -347,9 +344,7 @@ namespace EntityFwk.Controllers
                 {
                     if (int.TryParse(item, out int productId))
                     {
-                        var productIsForFound = await unitOfWork.Products.IsFound(productId);
-
-                        if (productIsForFound)
+                        if (await unitOfWork.Products.IsFound(productId))
                         {
                             await unitOfWork.Products.Delete(productId);
                         }
